@@ -42,4 +42,10 @@ public class ADbutton : MonoBehaviour {
 		gameObject.GetComponent<Button>().interactable = true;
 	}
 
+    // The video outlives the menu: a destroyed button takes its handlers off, so one video pays once.
+    void OnDestroy() {
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+    }
+
 }

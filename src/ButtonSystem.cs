@@ -37,8 +37,8 @@ public class ButtonSystem : MonoBehaviour
                 break;
 
             case 4:
-                // Toggles the saved language; any value other than ENG becomes ENG. Only
-                // PlayerPrefs changes here.
+                // Toggles the saved language; any value other than ENG becomes ENG. The
+                // LocalizationManager takes it on the next scene load.
                 if (PlayerPrefs.GetString("Language") == "ENG" ) {
                     PlayerPrefs.SetString("Language", "RU");
                 }

@@ -9,6 +9,7 @@ public class LocalizationManager : MonoBehaviour {
     public string Language;
 
     private static bool spawned = false;
+    private static LocalizationManager live;
 
 	void Awake ()
 	{
@@ -19,11 +20,14 @@ public class LocalizationManager : MonoBehaviour {
             Language = PlayerPrefs.GetString("Language");
         }
 		// The static flag keeps a single instance across scene loads, and later copies destroy
-		// themselves. The surviving copy read Language only in its first Awake.
+		// themselves after handing it the language they read, so a saved change shows on the
+		// next load.
 		if (!spawned) {
 			spawned = true;
+			live = this;
 			DontDestroyOnLoad( this.gameObject );		
 		} else {
+			live.Language = Language;
 			DestroyImmediate( this.gameObject );
 		}
 	}

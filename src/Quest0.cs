@@ -19,7 +19,6 @@ public class Quest0 : MonoBehaviour
         if (got == 1)
         {
             qt.complete = true;
-            PlayerPrefs.SetInt("Quest" + qt.id, 1);
         }
     }
 }

@@ -18,7 +18,6 @@ public class Quest2 : MonoBehaviour
         if (got == 1)
         {
             qt.complete = true;
-            PlayerPrefs.SetInt("Quest" + qt.id, 1);
         }
     }
 }
