@@ -171,6 +171,7 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
 
+        // Turns about z only, the one axis of a flat game; eulerAngles.z stays in [0, 360).
         public void Rotate(float xAngle, float yAngle, float zAngle) =>
             eulerAngles = new Vector3(eulerAngles.x, eulerAngles.y, ((eulerAngles.z + zAngle) % 360 + 360) % 360);
     }
