@@ -29,13 +29,14 @@ public class ADbutton : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Adds 100 coins straight to PlayerPrefs and disables the button. It becomes clickable again
-    /// only when OnAdLoaded next fires.
+    /// Adds 100 coins straight to PlayerPrefs, disables the button and requests the next video. It
+    /// becomes clickable again only when OnAdLoaded next fires.
     /// </summary>
     public void HandleRewardBasedVideoRewarded(object sender, Reward args) {
 		PlayerPrefs.SetFloat("Coins", PlayerPrefs.GetFloat("Coins") + 100);
         PlayerPrefs.SetInt("AW", 1);
 		gameObject.GetComponent<Button>().interactable = false;
+		RequestRewardBasedVideo();
 	}
 
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args) {

@@ -165,7 +165,7 @@ using UnityEngine.SceneManagement;
         
         void decr() {
             while (transform.localScale.x > 1f) {
-                transform.localScale -= new Vector3(0.1f,0.1f, 0f);
+                transform.localScale -= new Vector3(0.0001f,0.0001f, 0f);
             }
         }
         

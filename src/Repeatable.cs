@@ -55,15 +55,15 @@ public class Repeatable : MonoBehaviour
         {
             case 0:
                 // Target is 20% above the best score, rounded up: 33 gives 39.6, so 40 with a
-                // reward of 90. A best of 0 gives a target of 0, which init reads as unset.
-                argument = Mathf.CeilToInt(PlayerPrefs.GetFloat("Highscore") + (PlayerPrefs.GetFloat("Highscore") * 0.2f));
+                // reward of 90. A best of 0 gives a target of 1, as init reads 0 as unset.
+                argument = Mathf.Max(1, Mathf.CeilToInt(PlayerPrefs.GetFloat("Highscore") + (PlayerPrefs.GetFloat("Highscore") * 0.2f)));
                 qt.reward = argument + 50;
                 PlayerPrefs.SetInt("RQuest"+subtype,argument);
                 break;
             case 1:
                 // Target is 15% above the best clicks, rounded up: 30 gives 34.5, so 35 with a
-                // reward of 50.
-                argument = Mathf.CeilToInt(PlayerPrefs.GetFloat("HighClicks") + (PlayerPrefs.GetFloat("HighClicks") * 0.15f));
+                // reward of 50. A best of 0 gives a target of 1, as for a score quest.
+                argument = Mathf.Max(1, Mathf.CeilToInt(PlayerPrefs.GetFloat("HighClicks") + (PlayerPrefs.GetFloat("HighClicks") * 0.15f)));
                 qt.reward = argument + 15;
                 PlayerPrefs.SetInt("RQuest"+subtype,argument);
                 break;

@@ -199,18 +199,23 @@ public class GameTests
         Assert.Equal(new[] { 0, 1 }, quests.Select(r => r.subtype));
         Assert.Equal(new[] { 40, 35 }, quests.Select(r => r.argument));
         Assert.Equal(new[] { 90, 50 }, quests.Select(r => r.qt.reward));
+
+        // With no best score yet, the new target is 1, not 0 that is done at once.
+        PlayerPrefs.SetInt("RQuest0", 0);
+        Load(0);
+        Assert.Equal(1, Find<Repeatable>("Repeatable0").argument);
+        Assert.False(Find<Quest>("Repeatable0").complete);
     }
 
     [Fact]
-    public void VideoPaysOnceAndDisablesTheButtonUntilTheNextLoad()
+    public void EachVideoPaysOnceAndTheNextIsRequested()
     {
         Load(0);
         Click("Ad");
-        Click("Ad");
         Assert.Equal(100, PlayerPrefs.GetFloat("Coins"));
-        Assert.False(Find<Button>("Ad").interactable);
-        Load(0);
         Assert.True(Find<Button>("Ad").interactable);
+        Click("Ad");
+        Assert.Equal(200, PlayerPrefs.GetFloat("Coins"));
     }
 
     [Fact]

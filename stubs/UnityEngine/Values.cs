@@ -49,6 +49,7 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Debug
