@@ -31,15 +31,13 @@ public class QuestManager : MonoBehaviour
 
         // The index doubles as the quest subtype and as the index into allQuests.
         for (int i = 0; i < 2; i++) {
-            int b = PlayerPrefs.GetInt("RQ"+i);
-            Debug.Log("Quest ID: " + i + " Quest running:" + b);
-            bool ad = false;
-            if (b == 1 && !ad) {
+            int running = PlayerPrefs.GetInt("RQ"+i);
+            Debug.Log("Quest ID: " + i + " Quest running:" + running);
+            if (running == 1) {
                 GameObject go = Instantiate(allQuests[i], transform.position, Quaternion.identity);
                 go.transform.SetParent(gameObject.transform, false);
                 go.GetComponent<Repeatable>().init();
                 crtQuests.Add(go);
-                ad = true;
             }
 
         }
